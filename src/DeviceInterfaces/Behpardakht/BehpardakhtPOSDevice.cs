@@ -89,7 +89,7 @@ namespace TalviDor.DeviceInterfaces.Behpardakht
                         case "5":
                             deviceResponse.Code = DeviceReturnCode.InvalidTransaction;
                             break;
-                        case "03":
+                        case "3":
                             deviceResponse.Code = DeviceReturnCode.NotConnectedToCenter;
                             break;
                         case "51":
@@ -104,13 +104,13 @@ namespace TalviDor.DeviceInterfaces.Behpardakht
                         case "57":
                             deviceResponse.Code = DeviceReturnCode.InvalidCard;
                             break;
-                        case "09":
+                        case "9":
                             deviceResponse.Code = DeviceReturnCode.InvalidDevice;
                             break;
                         case "58":
                             deviceResponse.Code = DeviceReturnCode.InvalidDevice;
                             break;
-                        case "02":
+                        case "2":
                             deviceResponse.Code = DeviceReturnCode.WrongLimitiedAmount;
                             break;
                         case "13":
@@ -128,10 +128,10 @@ namespace TalviDor.DeviceInterfaces.Behpardakht
                         case "75":
                             deviceResponse.Code = DeviceReturnCode.CountOfEnterPass;
                             break;
-                        case "04":
+                        case "4":
                             deviceResponse.Code = DeviceReturnCode.InvalidInfo;
                             break;
-                        case "06":
+                        case "6":
                             deviceResponse.Code = DeviceReturnCode.ErrorOnGetInfo;
                             break;
                         case "68":

@@ -1,0 +1,7 @@
+namespace TalviDor.Models
+{
+    public class Address
+    {
+        public string HostName { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TalviDor.Models
+{
+    public class Device
+    {
+        public Address Addess { get; set; }
+
+        public DeviceBrand Brand { get; set; }
+
+        public ConnectionType ConnectionType { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace TalviDor.Models
+{
+    public class SendAmountOptions
+    {
+    }
+}
