@@ -34,13 +34,18 @@ namespace TalviDor.Tests
             Assert.Equal("603799******1234", (string)response["CardNumber"]);
         }
 
-        [Fact]
-        public async Task BehpardakhtRefusedWithTwoDigitCode()
+        [Theory]
+        [InlineData("03", 2, "NotConnectedToCenter")]
+        [InlineData("09", 7, "InvalidDevice")]
+        [InlineData("02", 8, "WrongLimitiedAmount")]
+        [InlineData("04", 12, "InvalidInfo")]
+        [InlineData("06", 13, "ErrorOnGetInfo")]
+        public async Task BehpardakhtRefusedWithOneDigitCode(string code, int expected, string message)
         {
-            var (response, _) = await Pay("Behpardakht", "09;;", TwoEntries);
+            var (response, _) = await Pay("Behpardakht", code + ";;", TwoEntries);
 
-            Assert.Equal(7, (int)response["Code"]);
-            Assert.Equal("InvalidDevice", (string)response["Message"]);
+            Assert.Equal(expected, (int)response["Code"]);
+            Assert.Equal(message, (string)response["Message"]);
             Assert.Null((string)response["TrakingNum"]);
         }
 

@@ -82,7 +82,7 @@ namespace TalviDor.DeviceInterfaces.Behpardakht
                 else
                 {
                     // The switch matches the code's text form. Several terminal codes share one
-                    // result: 09 and 58 map to InvalidDevice; 02, 13 and 79 to
+                    // result: 9 and 58 map to InvalidDevice; 2, 13 and 79 to
                     // WrongLimitiedAmount; 38, 69 and 75 to CountOfEnterPass; 98 and 99 to Cancel.
                     switch (result.ReturnCode.ToString())
                     {
