@@ -22,11 +22,11 @@ namespace TalviDor.Controllers
 		{
 			// This may be null when no primary interface is found, and the result then carries a
 			// null NetworkInterface.
-			NetworkInterface? interfaces = NetworkUtil.GetPrimaryNetworkInterface();
+			NetworkInterface? networkInterface = NetworkUtil.GetPrimaryNetworkInterface();
 			Assembly executingAssembly = Assembly.GetExecutingAssembly();
 			AssemblyName assemblyName = new AssemblyName(executingAssembly.FullName);
 			string? version = assemblyName.Version.ToString();
-			return new InfoResult(interfaces, version);
+			return new InfoResult(networkInterface, version);
 		}
 	}
 

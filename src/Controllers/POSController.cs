@@ -24,7 +24,7 @@ namespace TalviDor.Controllers
             {
                 var device = new Device
                 {
-                    Addess = data.Terminal,
+                    Address = data.Terminal,
                     Brand = data.Brand,
                     ConnectionType = data.ConnectionType
                 };

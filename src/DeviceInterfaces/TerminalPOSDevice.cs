@@ -59,14 +59,14 @@ namespace TalviDor.DeviceInterfaces
         {
             if (device.ConnectionType == ConnectionType.Network)
             {
-                using (var client = new TcpClient(device.Addess.HostName, 1024) { ReceiveTimeout = ReceiveTimeout })
+                using (var client = new TcpClient(device.Address.HostName, 1024) { ReceiveTimeout = ReceiveTimeout })
                 {
                     new StreamWriter(client.GetStream()) { AutoFlush = true }.WriteLine(request);
                     return new StreamReader(client.GetStream()).ReadLine();
                 }
             }
 
-            using (var port = new SerialPort(device.Addess.HostName, 9600) { ReadTimeout = ReceiveTimeout })
+            using (var port = new SerialPort(device.Address.HostName, 9600) { ReadTimeout = ReceiveTimeout })
             {
                 port.Open();
                 port.WriteLine(request);

@@ -2,7 +2,7 @@ namespace TalviDor.Models
 {
     public class Device
     {
-        public Address Addess { get; set; }
+        public Address Address { get; set; }
 
         public DeviceBrand Brand { get; set; }
 

@@ -50,14 +50,14 @@ namespace TalviDor.DeviceInterfaces.Behpardakht
                     // 1024 is the lowest TCP port the library accepts; the enum's text for code
                     // 166 gives a range of 1024 to 65535.
                     connection.POS_PORTtcp = 1024;
-                    connection.POS_IP = device.Addess.HostName;
+                    connection.POS_IP = device.Address.HostName;
                 }
                 else
                 {
                     connection.POSPC_TCPCOMMU_SocketRecTimeout = 180000;
                     connection.CommunicationType = "serial";
                     // On the serial path HostName holds a port name rather than a host.
-                    connection.PC_PORT_Name = device.Addess.HostName;
+                    connection.PC_PORT_Name = device.Address.HostName;
                     // The baud rate is fixed here and is not taken from the request.
                     connection.PC_PORT_BaudRate = 9600;
                 }
