@@ -5,8 +5,6 @@ namespace TalviDor.Controllers
     using TalviDor.Models;
     using TalviDor.Utils;
     using NLog;
-    using Models;
-    using Printer;
     using System.Web.Http;
     using DeviceInterfaces.Parsian;
     using DeviceInterfaces.Kish;
@@ -39,7 +37,7 @@ namespace TalviDor.Controllers
                     case DeviceBrand.Kish:
                         posDevice = new KishPOSDevice(device);
                         break;
-                        case DeviceBrand.Behpardakht:
+                    case DeviceBrand.Behpardakht:
                         posDevice = new BehpardakhtPOSDevice(device);
                         break;
                 }
@@ -47,7 +45,7 @@ namespace TalviDor.Controllers
                 DeviceResponse resp = posDevice.SendAmount(data.Amounts, data.Options);
                 // Code is the enum's number, for example 11 for Successful. Message is the member
                 // name, and PersianMessage comes from GetDescription on the same value.
-                var result = new SendAmountResponse()
+                return new SendAmountResponse
                 {
                     Code = (int)resp.Code,
                     Message = resp.Code.ToString(),
@@ -55,8 +53,6 @@ namespace TalviDor.Controllers
                     TrakingNum = resp.TrakingNum,
                     CardNumber = resp.CardNumber
                 };
-
-                return result;
             }
             catch (Exception e)
             {
