@@ -37,8 +37,7 @@ namespace TalviDor.DeviceInterfaces.Behpardakht
             {
                 // The connection settings are library fields; the library reads the
                 // CommunicationType strings "tcp/ip" and "serial" as given.
-                var connection = new POS_PC_v3.Transaction.Connection();
-                POS_PC_v3.Result result = new POS_PC_v3.Result();
+                var connection = new Transaction.Connection();
                 // Any connection type other than Network, including Usb, takes the serial branch,
                 // where HostName is used as the port name.
                 if (device.ConnectionType == ConnectionType.Network)
@@ -62,18 +61,18 @@ namespace TalviDor.DeviceInterfaces.Behpardakht
                     connection.PC_PORT_BaudRate = 9600;
                 }
 
-                var pos = new POS_PC_v3.Transaction(connection);
+                var pos = new Transaction(connection);
                 // Only the first entry of amounts is sent, and the rest of the list is ignored. A
                 // null payment number is passed as an empty string. An empty list makes First()
                 // throw, which ends in the catch below.
-                var paymentId = amounts.First().ReceiptPaymentNumber != null ? amounts.First().ReceiptPaymentNumber : string.Empty;
+                var paymentId = amounts.First().ReceiptPaymentNumber ?? string.Empty;
                 // The amount goes to the terminal as the decimal string of the first entry, so
                 // 25000 is sent as "25000".
-                result = pos.Debits_Goods_And_Service(string.Empty, "1", amounts.First().Amount.ToString(), paymentId, string.Empty, string.Empty, true);
+                Result result = pos.Debits_Goods_And_Service(string.Empty, "1", amounts.First().Amount.ToString(), paymentId, string.Empty, string.Empty, true);
 
-                // 100 is the library's success code, and only this branch reports Successful. Any
-                // other code is mapped below to a failure value.
-                if (result.ReturnCode == 100)
+                // RET_OK (100) is the library's success code, and only this branch reports
+                // Successful. Any other code is mapped below to a failure value.
+                if (result.ReturnCode == (int)DeviceReturnCode.RET_OK)
                 {
                     deviceResponse.Code = DeviceReturnCode.Successful;
                     deviceResponse.TrakingNum = result.TraceNumber;
@@ -319,14 +318,10 @@ namespace TalviDor.DeviceInterfaces.Behpardakht
                 // Any exception, such as a connection failure, a null address or an empty amount
                 // list, becomes InvalidTransaction with no tracking or card number. The exception
                 // is not logged here.
-                var defaultResult = new DeviceResponse()
+                return new DeviceResponse
                 {
                     Code = DeviceReturnCode.InvalidTransaction,
                 };
-                return defaultResult;
-            }
-            finally
-            {
             }
         }
     }
